@@ -9,7 +9,7 @@ namespace analog_input
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new gui());
+            Application.Run(new AnalogInputForm());
         }
 
         /// <summary>
