@@ -45,7 +45,7 @@ typedef struct {
 
 typedef struct board {
     int open, closing, delivering, inputs;
-    pthread_t thread;
+    pthread_t thread, deliverer;
     pthread_cond_t cond;
     core_routine routine;
     uint8_t memory, outputs, mode;
@@ -101,7 +101,7 @@ static int16_t leave(int16_t code)
 /* Waits until no interrupt is being delivered, unless called from that interrupt. */
 static void wait_delivery(board_t *b)
 {
-    while (b->delivering && !pthread_equal(pthread_self(), b->thread))
+    while (b->delivering && !pthread_equal(pthread_self(), b->deliverer))
         pthread_cond_wait(&b->cond, &lock);
 }
 
@@ -198,23 +198,43 @@ static uint32_t next_interrupt(board_t *b, uint64_t now, uint32_t *mask, void **
     return 4;
 }
 
+typedef struct {
+    board_t *board;
+    core_routine routine;
+    uint32_t source, mask, size;
+    void *args;
+} interrupt_t;
+
+/* Each interrupt is called from a thread of its own: the runtime takes in a thread that calls it
+ * and lets it go when that thread ends, so no board thread keeps a program from ending. */
+static void *deliver(void *arg)
+{
+    interrupt_t *i = arg;
+    pthread_mutex_lock(&lock);
+    i->board->deliverer = pthread_self();
+    pthread_mutex_unlock(&lock);
+    i->routine(i->board, 0, i->source, i->mask, i->args, i->size);
+    return NULL;
+}
+
 static void *board_thread(void *arg)
 {
     board_t *b = arg;
     pthread_mutex_lock(&lock);
     while (!b->closing) {
-        uint32_t mask, size;
-        void *args;
-        uint32_t source = next_interrupt(b, now_us(), &mask, &args, &size);
-        if (source && b->routine) {
-            core_routine routine = b->routine;
+        interrupt_t i = { b, b->routine };
+        i.source = next_interrupt(b, now_us(), &i.mask, &i.args, &i.size);
+        if (i.source && i.routine) {
+            pthread_t thread;
             b->delivering = 1;
             pthread_mutex_unlock(&lock);
-            routine(b, 0, source, mask, args, size);
+            if (pthread_create(&thread, NULL, deliver, &i) == 0)
+                pthread_join(thread, NULL);
             pthread_mutex_lock(&lock);
             b->delivering = 0;
+            b->deliverer = b->thread;
             pthread_cond_broadcast(&b->cond);
-        } else if (!source) {
+        } else if (!i.source) {
             struct timespec t;
             clock_gettime(CLOCK_REALTIME, &t);
             t.tv_nsec += 500000;
@@ -225,6 +245,11 @@ static void *board_thread(void *arg)
             pthread_cond_timedwait(&b->cond, &lock, &t);
         }
     }
+    drop_blocks(b);
+    free(b->refresh);
+    free(b->logic);
+    b->refresh = NULL;
+    b->logic = NULL;
     pthread_mutex_unlock(&lock);
     return NULL;
 }
@@ -260,28 +285,23 @@ int16_t core_open(uint8_t analogInputs, uint8_t index, void **handle)
     return leave(OK);
 }
 
+/* Not joined: at process exit the runtime may hold the board thread, so the thread ends and
+ * frees the board's buffers on its own. */
 int16_t core_close(void *h)
 {
     ENTER(b, h);
     b->open = 0;
-    b->closing = 1;
     b->routine = NULL;
-    pthread_cond_broadcast(&b->cond);
-    if (pthread_equal(pthread_self(), b->thread)) {
-        pthread_detach(b->thread);
-        return leave(OK);
-    }
-    pthread_mutex_unlock(&lock);
-    pthread_join(b->thread, NULL);
-    pthread_mutex_lock(&lock);
+    end_acquisition(b);
+    for (int u = 0; u < UNITS; u++)
+        b->units[u].running = 0;
+    wait_delivery(b);
     for (int i = 0; i < MAX_BOARDS; i++)
         if (boards[i] == b)
             boards[i] = NULL;
-    drop_blocks(b);
-    free(b->refresh);
-    free(b->logic);
-    pthread_cond_destroy(&b->cond);
-    free(b);
+    b->closing = 1;
+    pthread_cond_broadcast(&b->cond);
+    pthread_detach(b->thread);
     return leave(OK);
 }
 
