@@ -11,27 +11,27 @@ using Xunit;
 /// <summary>The seven wrappers' jobs on the stand-in, through the same calls the programs make.</summary>
 public class WrapperTests
 {
-    const string PCIe3121 = "PCIe3121_NET.PCIe3121, 003_PCIe3121NET";
-    const string PCI3003 = "PCI3003_NET.PCI3003, 005_PCI3003NET";
-    const string PCI3002 = "PCI3002_NET.PCI3002, 006_PCI3002NET";
-    const string PCI3116 = "PCI3116_NET.PCI3116, 008_PCI3116NET";
-    const string PCIe3126 = "PCIe3126_NET.PCIe3126, 009_PCIe3126NET";
-    const string PCI3016 = "PCI3016_NET.PCI3016, 010_PCI3016NET";
-    const string PCIe3021 = "PCIe3021_NET.PCIe3021, 011_PCIe3021NET";
+    internal const string PCIe3121 = "PCIe3121_NET.PCIe3121, 003_PCIe3121NET";
+    internal const string PCI3003 = "PCI3003_NET.PCI3003, 005_PCI3003NET";
+    internal const string PCI3002 = "PCI3002_NET.PCI3002, 006_PCI3002NET";
+    internal const string PCI3116 = "PCI3116_NET.PCI3116, 008_PCI3116NET";
+    internal const string PCIe3126 = "PCIe3126_NET.PCIe3126, 009_PCIe3126NET";
+    internal const string PCI3016 = "PCI3016_NET.PCI3016, 010_PCI3016NET";
+    internal const string PCIe3021 = "PCIe3021_NET.PCIe3021, 011_PCIe3021NET";
 
     public static IEnumerable<object[]> All => new[] { PCIe3121, PCI3003, PCI3002, PCI3116, PCIe3126, PCI3016, PCIe3021 }.Select(b => new object[] { b });
     public static IEnumerable<object[]> AutoRefreshBoards => All.Where(b => (string)b[0] != PCI3003);
 
-    static readonly byte[] Sixteen = new byte[16];
+    internal static readonly byte[] Sixteen = new byte[16];
 
-    static Type Board(string name) => Type.GetType(name, true);
+    internal static Type Board(string name) => Type.GetType(name, true);
 
-    static dynamic Open(string name) => Board(name).GetMethod("OpenBoard").Invoke(null, new object[] { 0 });
+    internal static dynamic Open(string name) => Board(name).GetMethod("OpenBoard").Invoke(null, new object[] { 0 });
 
-    static ushort Level(int channel) => (ushort)(0x7FFF + channel * 0x0800);
+    internal static ushort Level(int channel) => (ushort)(0x7FFF + channel * 0x0800);
 
     /// <summary>Binds handler to the named event whatever its delegate type; it gets the event's args.</summary>
-    static void On(object board, string name, Action<object[]> handler)
+    internal static void On(object board, string name, Action<object[]> handler)
     {
         var evt = board.GetType().GetEvent(name);
         var parameters = evt.EventHandlerType.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
