@@ -448,9 +448,8 @@ int16_t core_sequence(void *h, uint32_t sequenceCount, uint32_t sequenceBeforeIn
         b->period = 1000;
     uint64_t now = now_us();
     b->next = now + b->period;
-    b->end = now + (sequenceCount * sequence > (sequenceCount / sequenceBeforeInterrupt) * b->period
-                        ? sequenceCount * sequence
-                        : (sequenceCount / sequenceBeforeInterrupt) * b->period + 1000);
+    /* One period after the last whole block: never before the last sequence is converted. */
+    b->end = now + (sequenceCount / sequenceBeforeInterrupt + 1) * b->period;
     b->waitTrigger = softTriggerMode != 0;
     b->acquisition = 1;
     return leave(OK);

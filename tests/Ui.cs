@@ -12,9 +12,6 @@ static class Ui
 
     public static T Get<T>(object target, string field) => (T)target.GetType().GetField(field, Any).GetValue(target);
 
-    public static void Call(object target, string method, params object[] args) =>
-        target.GetType().GetMethod(method, Any).Invoke(target, args);
-
     /// <summary>Pumps the message loop until done() holds; false after the timeout.</summary>
     public static bool Until(Func<bool> done, int milliseconds = 5000)
     {

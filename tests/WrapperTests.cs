@@ -202,7 +202,7 @@ public class WrapperTests
     {
         var output = new System.IO.StringWriter();
         var previous = Console.Out;
-        Console.SetOut(TextWriter(output));
+        Console.SetOut(System.IO.TextWriter.Synchronized(output));
         try
         {
             var channel = new byte[16];
@@ -221,6 +221,4 @@ public class WrapperTests
         Assert.Contains("[0000002047] Values: 0x87FF", text);
         Assert.Contains("Cleaning up", text);
     }
-
-    static System.IO.TextWriter TextWriter(System.IO.StringWriter writer) => System.IO.TextWriter.Synchronized(writer);
 }
