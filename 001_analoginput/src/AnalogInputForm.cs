@@ -261,8 +261,16 @@ namespace analog_input
             int result = 0;
 
             // The interval is read before any other field is checked. Non-numeric text, or a value
-            // below 1, throws from here.
-            displayTimer.Interval = Convert.ToInt32(displayUpdateInMsTextBox.Text);
+            // below 1, is refused.
+            try
+            {
+                displayTimer.Interval = Convert.ToInt32(displayUpdateInMsTextBox.Text);
+            }
+            catch (Exception)
+            {
+                System.Windows.Forms.MessageBox.Show("Update display : invalid value");
+                return;
+            }
 
             // channelCount is assigned inside the test, so it holds the checked-box count even
             // when the method returns early.

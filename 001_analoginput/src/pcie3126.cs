@@ -55,7 +55,7 @@ namespace analog_input
         {
             double mult;
 
-            // Gain code maps to full-scale volts: code 0 is 10 V, 1 is 2 V, 2 is 5 V, 3 is 1 V.
+            // Gain code maps to full-scale volts: code 0 is 10 V, 1 is 5 V, 2 is 2 V, 3 is 1 V.
             // Any other code is treated as 10 V.
             switch (gain)
             {
@@ -63,10 +63,10 @@ namespace analog_input
                     mult = 10.0;
                     break;
                 case PCIE3126_GAIN_2:
-                    mult = 2.0;
+                    mult = 5.0;
                     break;
                 case PCIE3126_GAIN_5:
-                    mult = 5.0;
+                    mult = 2.0;
                     break;
                 case PCIE3126_GAIN_10:
                     mult = 1.0;
@@ -160,9 +160,9 @@ namespace analog_input
             // sequenceBeforeInterrupt * channelCount, the same size as Rawdata.
             for (int i = 0; i < readData.Length; i++)
             {
-                // Every sample is scaled with the gain of the first channel only, whatever gain
-                // the other channels were set up with.
-                readData[i] = computeVoltage(Rawdata[i], gain[0]);
+                // Samples are interleaved, so sample i belongs to the channel at position
+                // i % channelCount and is scaled with that channel's gain.
+                readData[i] = computeVoltage(Rawdata[i], gain[i % channelCount]);
             }
 
             Rawdata = null;
