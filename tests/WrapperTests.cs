@@ -221,4 +221,24 @@ public class WrapperTests
         Assert.Contains("[0000002047] Values: 0x87FF", text);
         Assert.Contains("Cleaning up", text);
     }
+
+    [Fact]
+    public void ConsoleProgramStopsTheAcquisitionOnAFifoOverflow()
+    {
+        var previous = Console.Out;
+        Console.SetOut(System.IO.TextWriter.Null);
+        try
+        {
+            var program = new console007::analog_input.pcie3126();
+            Assert.Equal(0, program.InitAndStartAcquisition(0, 1024, 1, new byte[16], new byte[16], new byte[16], 5, 0, 0, 0, 0, 2));
+            Assert.True(SpinWait.SpinUntil(() => Ui.Get<int>(program, "irqCount") > 0, 5000));
+            program.GetType().GetMethod("board_EventReceived", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(program, new object[] { null, new PCIe3126_NET.AnalogInputEventArgs { FifoOverflow = 1, ArgsSize = 1024 } });
+            var count = Ui.Get<int>(program, "irqCount");
+            Thread.Sleep(100);
+            Assert.Equal(count, Ui.Get<int>(program, "irqCount"));
+            program.ReleaseAcquisition();
+        }
+        finally { Console.SetOut(previous); }
+    }
 }

@@ -56,10 +56,11 @@ namespace analog_input
             Console.CancelKeyPress += new ConsoleCancelEventHandler(CtrlHandler);
         }
 
-        private static void CtrlHandler(object sender, ConsoleCancelEventArgs args)
+        private void CtrlHandler(object sender, ConsoleCancelEventArgs args)
         {
             Console.WriteLine("\nCtrl+C pressed\n");
             running = false;
+            ReleaseAcquisition();
         }
 
         /// <summary>
@@ -78,8 +79,8 @@ namespace analog_input
                 Console.WriteLine("FifoOverflow: 0x{0:X}\n", args.FifoOverflow);
                 issue = true;
             }
-            // A zero or negative size is treated like an overflow: acquisition is marked to stop
-            // and no data is read.
+            // A zero or negative size is treated like an overflow: acquisition is stopped and no
+            // data is read.
             if (args.ArgsSize <= 0)
             {
                 Console.WriteLine("Issue with ArgsSize: 0x{0:X}\n", args.ArgsSize);
@@ -101,6 +102,7 @@ namespace analog_input
                 // Stop acquisition
                 Console.WriteLine("Error\n");
                 running = false;
+                board.StopAnalogAcquisition();
                 return;
             }
 
@@ -121,6 +123,7 @@ namespace analog_input
                     Console.WriteLine("ReadSequenceData error: " + Error);
                     // Stop acquisition
                     running = false;
+                    board.StopAnalogAcquisition();
                     return;
                 }
 
