@@ -13,8 +13,8 @@ namespace PCI3003_NET
 
         public EndOfSequenceEventArgs()
         {
-            // Fixed at four slots; the interrupt handler writes argsSize values into it, so an
-            // argsSize above four makes it throw.
+            // Four slots to start with; the interrupt handler replaces it with a larger array when
+            // argsSize is above four.
             Args = new ushort[4];
         }
     }

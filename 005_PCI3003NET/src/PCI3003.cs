@@ -152,6 +152,10 @@ namespace PCI3003_NET
                 // Copy data from unmanaged memory to managed memory
                 Marshal.Copy(args, buffer, 0, (int)(argsSize * 2));
 
+                // Grow Args when more values arrive than it holds
+                if (endOfSequenceEventArgs.Args.Length < argsSize)
+                    endOfSequenceEventArgs.Args = new ushort[argsSize];
+
                 // Extract channels' data
                 for (int i = 0; i < argsSize; i++)
                 {
