@@ -78,7 +78,7 @@ namespace PCIe3121_NET
             }
 
             // Verify if index is within board count
-            if ((index < 0) || (index > boardCount))
+            if ((index < 0) || (index >= boardCount))
             {
                 Console.WriteLine("index not valid");
                 return null;

@@ -61,9 +61,9 @@ namespace PCI3002_NET
 				return null;
 			}
 
-			// The upper bound lets index equal the board count, so with 2 boards indices 0, 1 and
-			// 2 pass this check and the native call decides on index 2.
-			if (index < 0 || index > boardNumber)
+			// The upper bound is the board count, so with 2 boards only indices 0 and 1 pass this
+			// check.
+			if (index < 0 || index >= boardNumber)
 			{
 				System.Console.WriteLine("index not valid");
 				return null;

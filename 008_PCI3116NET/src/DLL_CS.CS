@@ -311,7 +311,7 @@ namespace PCI3116_NET
 
             if (
                 (index < 0) ||
-                (index > nbBoard))
+                (index >= nbBoard))
             {
                 Console.WriteLine("index not valid");
 

@@ -92,7 +92,7 @@ namespace PCIe3126_NET
             }
 
             // Check index value.
-            if ((index < 0) || (index > boardNumber))
+            if ((index < 0) || (index >= boardNumber))
             {
                 Console.WriteLine("index not valid");
                 return null;

@@ -73,7 +73,7 @@ namespace PCI3016_NET
 
             // The index is compared against the count, and the cast to byte below keeps only the
             // low 8 bits of larger values.
-            if (index < 0 || index > boardCount)
+            if (index < 0 || index >= boardCount)
             {
                 Console.WriteLine("index not valid");
                 return null;

@@ -78,7 +78,7 @@ namespace PCIe3021_NET
             }
             // The index is checked against the board count before the open is attempted. A null
             // return signals every failure path, with the reason written to the console.
-            if ((index < 0) || (index > numberOfBoard))
+            if ((index < 0) || (index >= numberOfBoard))
             {
                 Console.WriteLine("index not valid");
                 return null;
