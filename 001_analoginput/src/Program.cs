@@ -20,48 +20,48 @@ namespace analog_input
         {
             int ret = 0;
             byte i;
-            uint DeviceNum = 0;
-            uint SampleRate = 1024;
-            byte ChannelNum = 2;
-            byte[] ChannelArray = new byte[16];
-            byte[] InputRangeArray = new byte[16];
-            byte[] InputMethodArray = new byte[16];
+            uint sequenceCount = 0;
+            uint sequenceBeforeInterrupt = 1024;
+            byte channelCount = 2;
+            byte[] channel = new byte[pcie3126.NB_CHANNELS];
+            byte[] gain = new byte[pcie3126.NB_CHANNELS];
+            byte[] polarity = new byte[pcie3126.NB_CHANNELS];
 
-            uint SampleNum = 5;
-            byte Polarity = 0;
-            byte ExternalClockEnabled = 0;
-            byte ExternalTriggerCondition = 0;
-            byte Threshold = 0;
-            byte TriggerMode = 2;
+            uint convertingTime = 5;
+            byte delayTime = pcie3126.PCIE3126_NO_DELAY;
+            byte softTriggerMode = pcie3126.PCIE3126_SOFT_TRIGGER_DISABLED;
+            byte extTriggerMode = pcie3126.PCIE3126_EXT_TRIGGER_DISABLED;
+            byte sequenceTriggerCount = 0;
+            byte inputMode = 2;
             
-            // Clears all 16 entries so slots at or beyond ChannelNum hold zero rather than
+            // Clears all 16 entries so slots at or beyond channelCount hold zero rather than
             // leftovers; the arrays are sized for 16 channels.
-            for (i = 0; i < 16; i++)
+            for (i = 0; i < pcie3126.NB_CHANNELS; i++)
             {
-                ChannelArray[i] = 0;
-                InputRangeArray[i] = 0;
-                InputMethodArray[i] = 0;
+                channel[i] = 0;
+                gain[i] = 0;
+                polarity[i] = 0;
             }
 
-            // Fills the first ChannelNum slots; i is a byte, so ChannelNum must stay at or below
-            // 16 to keep within the arrays.
-            for(i = 0; i < ChannelNum; i++)
+            // Fills the first channelCount slots; i is a byte, so channelCount must stay at or
+            // below 16 to keep within the arrays.
+            for(i = 0; i < channelCount; i++)
             {
-                ChannelArray[i] = i;
-                InputRangeArray[i] = 0;
-                InputMethodArray[i] = 1;
+                channel[i] = i;
+                gain[i] = 0;
+                polarity[i] = 1;
             }
 
             // Sets entries 0 and 1 again to the same values the loop wrote, which assumes
-            // ChannelNum is at least 2.
-            ChannelArray[0] = 0;
-            ChannelArray[1] = 1;
+            // channelCount is at least 2.
+            channel[0] = 0;
+            channel[1] = 1;
 
-            InputRangeArray[0] = 0;
-            InputRangeArray[1] = 0;
+            gain[0] = 0;
+            gain[1] = 0;
 
-            InputMethodArray[0] = 1;
-            InputMethodArray[1] = 1;
+            polarity[0] = 1;
+            polarity[1] = 1;
 
             Console.WriteLine("\n* * * * * * * * * * * * * * * * * * * * * * * * * * * * * * * * * * * \n");
             Console.WriteLine("*                 Acquisition sample program                        * \n");
@@ -70,7 +70,7 @@ namespace analog_input
             pcie3126 pCIe3126 = new pcie3126();
             // A nonzero return is an error code from the card library; 0 means the acquisition
             // started.
-            ret = pCIe3126.InitAndStartAcquisition (DeviceNum, SampleRate, ChannelNum, ChannelArray, InputRangeArray, InputMethodArray, SampleNum, Polarity, ExternalClockEnabled, ExternalTriggerCondition, Threshold, TriggerMode);
+            ret = pCIe3126.InitAndStartAcquisition (sequenceCount, sequenceBeforeInterrupt, channelCount, channel, gain, polarity, convertingTime, delayTime, softTriggerMode, extTriggerMode, sequenceTriggerCount, inputMode);
             if (ret != 0)
             {
                 Console.WriteLine ("Error pcie3126.InitAndStartAcquisition {0}\n", ret);
