@@ -223,7 +223,7 @@ namespace AutoRefresh
         private void startButton_Click(object sender, EventArgs e)
         {
             uint convertingTime = 0;
-            byte[] gains, offsets;
+            byte[] gainArray, polarityArray;
             int rc = 0;
 
             //get the number of channels entered in the selectionBox
@@ -248,14 +248,14 @@ namespace AutoRefresh
                 return;
             }
 
-            //set the gains and offsets of the channels
-            gains = new byte[inputCount];
-            offsets = new byte[inputCount];
+            //set the gains and polarities of the channels
+            gainArray = new byte[inputCount];
+            polarityArray = new byte[inputCount];
             for (int i = 0; i < inputCount; i++)
             {
-                // Gains and offsets cover every input channel, not only the selected ones.
-                gains[i] = 1;  // all channels have the same gain
-                offsets[i] = 0; //all channels have the same offset
+                // Gains and polarities cover every input channel, not only the selected ones.
+                polarityArray[i] = 1;  // all channels have the same polarity
+                gainArray[i] = 0; //all channels have the same gain
             }
             //get the selected channels
             channelArray = getChannelArray();
@@ -270,7 +270,7 @@ namespace AutoRefresh
 
             //start the acquisition and return the last points
             rc = board.InitAndStartAutoRefreshAcquisition((byte)selectedChannelsCount,
-                                                        channelArray, offsets, gains,
+                                                        channelArray, gainArray, polarityArray,
                                                         convertingTime, ref values);
             // On failure the timer is not started and Start stays enabled. The chart keeps the
             // zero-height bars built by startChart.
