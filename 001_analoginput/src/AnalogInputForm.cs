@@ -194,7 +194,7 @@ namespace analog_input
                 if (sequenceBeforeInterrupt == 0)
                     return false;
             }
-            catch (Exception error)
+            catch (Exception)
             {
                 sequenceBeforeInterrupt = 0;
                 return false;
@@ -220,7 +220,7 @@ namespace analog_input
                     return false;
                 }
             }
-            catch (Exception error)
+            catch (Exception)
             {
                 convertingTime = 0;
                 return false;
@@ -314,10 +314,10 @@ namespace analog_input
 
             // Gain and polarity are set for all 16 slots, matching the 16-entry channelArray,
             // whatever channelCount is.
-            gainArray = new byte[16];
-            polarityArray = new byte[16];
+            gainArray = new byte[channelNumber];
+            polarityArray = new byte[channelNumber];
 
-            for (int i = 0; i< 16; i++)
+            for (int i = 0; i< channelNumber; i++)
             {
                 gainArray[i] = 0;
                 polarityArray[i] = 1;
@@ -383,7 +383,7 @@ namespace analog_input
                 polarityArray = null;
                 channelValues = null;
             }
-			catch (Exception error)
+			catch (Exception)
 			{
 				System.Windows.Forms.MessageBox.Show("No acquisition running");
             }
@@ -442,7 +442,7 @@ namespace analog_input
                 }
 
             }
-            catch (Exception ex1)
+            catch (Exception)
             {
                 stop_all();
                 MessageBox.Show(string.Format("Error with Zgraph"));
@@ -460,7 +460,7 @@ namespace analog_input
             // N+1. The checked boxes therefore always form one unbroken run starting at channel 0.
             // getChannelArray, startChart and the colour lookup in displayTimer_Tick all rely on
             // that run.
-            for (int i = 1; i < 16; i++)
+            for (int i = 1; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -478,7 +478,7 @@ namespace analog_input
 
         private void channel1_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 2; i < 16; i++)
+            for (int i = 2; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -496,7 +496,7 @@ namespace analog_input
 
         private void channel2_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 3; i < 16; i++)
+            for (int i = 3; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -514,7 +514,7 @@ namespace analog_input
 
         private void channel3_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 4; i < 16; i++)
+            for (int i = 4; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -532,7 +532,7 @@ namespace analog_input
 
         private void channel4_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 5; i < 16; i++)
+            for (int i = 5; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -550,7 +550,7 @@ namespace analog_input
 
         private void channel5_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 6; i < 16; i++)
+            for (int i = 6; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -568,7 +568,7 @@ namespace analog_input
 
         private void channel6_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 7; i < 16; i++)
+            for (int i = 7; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -586,7 +586,7 @@ namespace analog_input
 
         private void channel7_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 8; i < 16; i++)
+            for (int i = 8; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -604,7 +604,7 @@ namespace analog_input
 
         private void channel8_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 9; i < 16; i++)
+            for (int i = 9; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -622,7 +622,7 @@ namespace analog_input
 
         private void channel9_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 10; i < 16; i++)
+            for (int i = 10; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -640,7 +640,7 @@ namespace analog_input
 
         private void channel10_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 11; i < 16; i++)
+            for (int i = 11; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -658,7 +658,7 @@ namespace analog_input
 
         private void channel11_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 12; i < 16; i++)
+            for (int i = 12; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -676,7 +676,7 @@ namespace analog_input
 
         private void channel12_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 13; i < 16; i++)
+            for (int i = 13; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -694,7 +694,7 @@ namespace analog_input
 
         private void channel13_CheckedChanged(object sender, EventArgs e)
         {
-            for (int i = 14; i < 16; i++)
+            for (int i = 14; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;
@@ -713,7 +713,7 @@ namespace analog_input
         private void channel14_CheckedChanged(object sender, EventArgs e)
         {
             // channel15 has no handler because it ends the chain. This loop touches only it.
-            for (int i = 15; i < 16; i++)
+            for (int i = 15; i < channelNumber; i++)
             {
                 channelsBox[i].Checked = false;
                 channelsBox[i].Enabled = false;

@@ -84,13 +84,13 @@ namespace analog_input
         private void board_EventReceivedFifoOverflow(Object source)
         {
             running = false;
-            MessageBox.Show(String.Format("Received Event: FifoOverflow"));
+            MessageBox.Show("Received Event: FifoOverflow");
         }
 
         private void board_EventReceivedEndOfSequence(Object source, EndOfSequenceEventArgs args)
         {
             running = false;
-            MessageBox.Show(String.Format("Received End of Sequence"));
+            MessageBox.Show("Received End of Sequence");
         }
 
         private void board_EventReceived(Object source, AnalogInputEventArgs args)
@@ -111,7 +111,7 @@ namespace analog_input
                 exit = true;
             }
 
-            if (args.FifoOverflow != (byte)0)
+            if (args.FifoOverflow != 0)
             {
                 MessageBox.Show(String.Format("FifoOverflow: 0x{0:X}\n", args.FifoOverflow));
                 exit = true;
@@ -134,7 +134,7 @@ namespace analog_input
             Rawdata = new UInt16[sequenceBeforeInterrupt * channelCount];
             if (Rawdata == null)
             {
-                MessageBox.Show(String.Format("Issue to allocate memory\n"));
+                MessageBox.Show("Issue to allocate memory\n");
                 exit = true;
             }
 
@@ -180,7 +180,7 @@ namespace analog_input
 
             if (board == null)
             {
-                MessageBox.Show(String.Format("Issue while opening the board with index 0"));
+                MessageBox.Show("Issue while opening the board with index 0");
                 ret = -1;
                 return ret;
             }
@@ -221,7 +221,7 @@ namespace analog_input
                 return ret;
             }
 
-            ret = board.SetAnalogInputMode((byte)inputMode);
+            ret = board.SetAnalogInputMode(inputMode);
             if (ret != 0)
             {
                 MessageBox.Show(String.Format("Error i_pcie3126_SetAnalogInputMode: {0}\n", ret));
