@@ -203,7 +203,7 @@ namespace Set4DigitalOutputs
             int retCode = 0;
 
             // open board #0
-            board = PCIe3121_NET.PCIe3121.OpenBoard((ushort)0);
+            board = PCIe3121_NET.PCIe3121.OpenBoard(0);
             // When OpenBoard returns null, the form closes before any handler can use the board
             // field.
             if(board == null)

@@ -96,7 +96,7 @@ namespace PCI3002_NET
 				return -1;
 			}
 			// The native count is a byte, so the result is always between 0 and 255 on success.
-			return (Int32)boardNumber;
+			return boardNumber;
 		}
 
 		#endregion GetBoardNumber
@@ -253,7 +253,7 @@ namespace PCI3002_NET
 				{
 					// BitConverter uses the machine byte order, which matches the native buffer on
 					// the same process.
-					this.endOfSequenceEventArgs.Args[i] = (ushort)BitConverter.ToUInt16(tmpBuffer, i * 2);
+					this.endOfSequenceEventArgs.Args[i] = BitConverter.ToUInt16(tmpBuffer, i * 2);
 				}
 
 				/// Fire the EndOfSequenceEventReceived event

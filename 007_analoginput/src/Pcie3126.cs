@@ -112,7 +112,7 @@ namespace analog_input
                 uint i;
                 // Sized in samples: for example, 512 sequences times 2 channels gives 1024 16-bit
                 // samples.
-                ushort[] buffer = new ushort[(int)(sequenceBeforeInterrupt * channelCount)];
+                ushort[] buffer = new ushort[sequenceBeforeInterrupt * channelCount];
 
                 // The size is passed as ArgsSize * 2, which treats ArgsSize as a count of 16-bit
                 // samples. A negative result is an error; otherwise it is the number of bytes

@@ -259,7 +259,7 @@ namespace PCI3116_NET
     {
         private int index;
         private IntPtr handle;
-        private CounterTimerWatchdogEventArgs CounterTimerWatchdogEventArgs;
+        private CounterTimerWatchdogEventArgs counterTimerWatchdogEventArgs;
         private AnalogInputEventArgs analogInputEventArgs;
         private EndOfSequenceEventArgs endOfSequenceEventArgs;
 
@@ -279,7 +279,7 @@ namespace PCI3116_NET
             index = -1;
             handle = IntPtr.Zero;
 
-            CounterTimerWatchdogEventArgs = new CounterTimerWatchdogEventArgs();
+            counterTimerWatchdogEventArgs = new CounterTimerWatchdogEventArgs();
             analogInputEventArgs = new AnalogInputEventArgs();
             endOfSequenceEventArgs = new EndOfSequenceEventArgs();
 
@@ -340,7 +340,7 @@ namespace PCI3116_NET
                 0)
                 return -1;
 
-            return (int)boardNumber;
+            return boardNumber;
         }
 
         protected virtual void OnPldFifoOverflowEventReceived()
@@ -365,10 +365,10 @@ namespace PCI3116_NET
             else if ((source & 2u) ==
                 2u)
             {
-                CounterTimerWatchdogEventArgs.InterruptMask = mask;
-                CounterTimerWatchdogEventArgs.FifoOverflow = overflow;
+                counterTimerWatchdogEventArgs.InterruptMask = mask;
+                counterTimerWatchdogEventArgs.FifoOverflow = overflow;
 
-                OnCounterTimerWatchdogEventReceived(CounterTimerWatchdogEventArgs);
+                OnCounterTimerWatchdogEventReceived(counterTimerWatchdogEventArgs);
             }
             else if ((source & 4u) ==
             4u)

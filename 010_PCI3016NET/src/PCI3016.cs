@@ -26,7 +26,7 @@ namespace PCI3016_NET
 
         private int index;
         private IntPtr handle;
-        private CounterTimerWatchdogEventArgs CounterTimerWatchdogEventArgs;
+        private CounterTimerWatchdogEventArgs counterTimerWatchdogEventArgs;
         private AnalogInputEventArgs analogInputEventArgs;
         private EndOfSequenceEventArgs endOfSequenceEventArgs;
         /// <summary>
@@ -38,8 +38,8 @@ namespace PCI3016_NET
         private PCI3016()
         {
             index = -1;
-            handle = (IntPtr)0;
-            CounterTimerWatchdogEventArgs = new CounterTimerWatchdogEventArgs();
+            handle = IntPtr.Zero;
+            counterTimerWatchdogEventArgs = new CounterTimerWatchdogEventArgs();
             analogInputEventArgs = new AnalogInputEventArgs();
             endOfSequenceEventArgs = new EndOfSequenceEventArgs();
             interruptFunctionHandler = InterruptFunction;
@@ -56,13 +56,13 @@ namespace PCI3016_NET
         {
             DllImport.i_PCI3016_CloseBoard(handle);
             index = -1;
-            handle = (IntPtr)0;
+            handle = IntPtr.Zero;
         }
 
         public static PCI3016 OpenBoard(int index)
         {
             int boardCount;
-            IntPtr handle = (IntPtr)0;
+            IntPtr handle = IntPtr.Zero;
 
             // GetBoardNumber returns -1 on failure, which is distinct from a count of zero.
             if ((boardCount = GetBoardNumber()) == -1)
@@ -132,10 +132,10 @@ namespace PCI3016_NET
 
             if ((source & PCI3016_NET_INT_COUNTER_TIMER) == (PCI3016_NET_INT_COUNTER_TIMER))
             {
-                CounterTimerWatchdogEventArgs.InterruptMask = mask;
-                CounterTimerWatchdogEventArgs.FifoOverflow = overflow;
+                counterTimerWatchdogEventArgs.InterruptMask = mask;
+                counterTimerWatchdogEventArgs.FifoOverflow = overflow;
 
-                OnCounterTimerWatchdogEventReceived(CounterTimerWatchdogEventArgs);
+                OnCounterTimerWatchdogEventReceived(counterTimerWatchdogEventArgs);
                 return;
             }
 
@@ -152,7 +152,7 @@ namespace PCI3016_NET
             if ((source & PCI3016_NET_INT_END_OF_SEQUENCE) == (PCI3016_NET_INT_END_OF_SEQUENCE))
             {
                 // Each value is two bytes, so argsSize 8 gives a 16-byte buffer.
-                byte[] ManagedArray = new byte[(int)(argsSize * 2)];
+                byte[] ManagedArray = new byte[argsSize * 2];
                 endOfSequenceEventArgs.InterruptMask = mask;
                 endOfSequenceEventArgs.FifoOverflow = overflow;
                 endOfSequenceEventArgs.ArgsSize = argsSize;

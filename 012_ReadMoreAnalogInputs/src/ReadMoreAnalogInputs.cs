@@ -125,7 +125,7 @@ namespace ReadMoreAnalogInputs
 
         private void ReadMoreAnalogInputs_FormClosing(object sender, FormClosingEventArgs e)
         {
-            int ret = 0; ;
+            int ret = 0;
 
             if (board == null)
             {
@@ -267,7 +267,7 @@ namespace ReadMoreAnalogInputs
             if (yesRadio.Checked)
             {
                 //Use interrupt function
-                if ((error = board.ReadMoreAnalogInputs((byte)chanCount, channelArray, gainArray, polarityArray, convertingTime, (byte)1, (byte)0, (byte)0, null)) != 0)
+                if ((error = board.ReadMoreAnalogInputs((byte)chanCount, channelArray, gainArray, polarityArray, convertingTime, 1, 0, 0, null)) != 0)
                 {
                     SetText("ReadMoreAnalogInputs error : " + error.ToString());
                     return;
@@ -299,7 +299,7 @@ namespace ReadMoreAnalogInputs
                 int error = 0;
                 // The input mode is sent to the board as soon as a radio is picked, not when Read
                 // is pressed.
-                if ((error = board.SetAnalogInputMode((byte)1)) != 0)
+                if ((error = board.SetAnalogInputMode(1)) != 0)
                 {
                     MessageBox.Show("SetAnalogInputMode error : " + error.ToString());
                 }
@@ -312,7 +312,7 @@ namespace ReadMoreAnalogInputs
             if (diffRadio.Checked)
             {
                 int error = 0;
-                if ((error = board.SetAnalogInputMode((byte)2)) != 0)
+                if ((error = board.SetAnalogInputMode(2)) != 0)
                 {
                     MessageBox.Show("SetAnalogInputMode error : " + error.ToString());
                 }
@@ -328,7 +328,7 @@ namespace ReadMoreAnalogInputs
             ushort[] convertedData = new ushort[config.channelCount];
 
             //No Interrupt function
-            if ((error = board.ReadMoreAnalogInputs(config.channelCount, config.channelArray, config.gainArray, config.polarityArray, config.convertingTime, (byte)0, (byte)0, (byte)0, convertedData)) != 0)
+            if ((error = board.ReadMoreAnalogInputs(config.channelCount, config.channelArray, config.gainArray, config.polarityArray, config.convertingTime, 0, 0, 0, convertedData)) != 0)
             {
                 SetTextDelegate se = new SetTextDelegate(SetText);
                 this.Invoke(se, new object[] { "ReadMoreAnalogInputs error : " + error.ToString() });
